@@ -1,0 +1,72 @@
+using UnityEngine;
+
+/// <summary>
+/// Free-look camera: while the right mouse button is held, mouse movement turns the camera;
+/// ResetCamPos puts it back to the start view.
+/// </summary>
+public class CameraCtrl : MonoBehaviour
+{
+    public float speedH;
+    public float speedV;
+
+    private float yaw;
+    private float pitch;
+
+    private bool flag;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        flag = false;
+        yaw = 0.0f;
+        pitch = 86.0f;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        CheckLeftMouseDown();
+        CheckLeftMouseUp();
+        if (flag)
+        {
+            // Yaw and pitch both scale by speedH, so speedV has no effect on turning.
+            yaw -= speedH * Input.GetAxis("Mouse X");
+            pitch += speedH * Input.GetAxis("Mouse Y");
+            // Pitch is not clamped, so dragging far enough can tip the view past vertical.
+            transform.eulerAngles = new Vector3(pitch, yaw, 0f);
+        }
+    }
+
+    // 相机归位
+    public void ResetCamPos()
+    {
+        // Must match the pitch set in Start (86) so the next drag starts from the same view.
+        transform.eulerAngles = new Vector3(86, 0, 0);
+        flag = false;
+        yaw = 0.0f;
+        pitch = 86.0f;
+    }
+
+    /// <summary>
+    /// 检测鼠标按下
+    /// </summary>
+    void CheckLeftMouseDown()
+    {
+        // Button 1 is the right mouse button, despite the method name.
+        if (Input.GetMouseButtonDown(1))
+        {
+            flag = true;
+        }
+    }
+
+    /// <summary>
+    /// 检测鼠标弹起
+    /// </summary>
+    void CheckLeftMouseUp()
+    {
+        if (Input.GetMouseButtonUp(1))
+        {
+            flag = false;
+        }
+    }
+}

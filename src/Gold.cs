@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Money earned when this gold is reeled in; HookCheck reads it on catch.
+/// </summary>
+public class Gold : MonoBehaviour
+{
+    public int value;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
