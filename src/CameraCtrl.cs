@@ -29,9 +29,8 @@ public class CameraCtrl : MonoBehaviour
         CheckLeftMouseUp();
         if (flag)
         {
-            // Yaw and pitch both scale by speedH, so speedV has no effect on turning.
             yaw -= speedH * Input.GetAxis("Mouse X");
-            pitch += speedH * Input.GetAxis("Mouse Y");
+            pitch += speedV * Input.GetAxis("Mouse Y");
             // Pitch is not clamped, so dragging far enough can tip the view past vertical.
             transform.eulerAngles = new Vector3(pitch, yaw, 0f);
         }

@@ -38,5 +38,10 @@ public class DegreeSlider : MonoBehaviour
     /// </summary>
     void CheckMouseScrollWheel()
     {
+        // Moves the slider as dragging would, so it holds its range; frozen while the hook travels.
+        if (degreeSlider.interactable)
+        {
+            degreeSlider.value += mouseWheelStep * Input.GetAxis("Mouse ScrollWheel");
+        }
     }
 }

@@ -70,9 +70,8 @@ public class Hook : MonoBehaviour
             if (isFalling)
             {
                 canQuitGame = false;
-                // Translate works in local space, so fallDirection is taken from world points but
-                // applied along the hook's own axes.
-                transform.Translate(hookFallSpeed * fallDirection * Time.deltaTime);
+                // fallDirection is taken from world points, so it is applied along the world's axes.
+                transform.Translate(hookFallSpeed * fallDirection * Time.deltaTime, Space.World);
                 // Reaching detectionRange with nothing caught turns the hook back; HookCheck sets
                 // isFalling false earlier on a catch.
                 if ((ropeCheckPoint.position - ropeConnectPoint.position).magnitude > detectionRange)
@@ -84,7 +83,7 @@ public class Hook : MonoBehaviour
             else
             {
                 canQuitGame = false;
-                transform.Translate(hookFallBackSpeed * -fallDirection * Time.deltaTime);
+                transform.Translate(hookFallBackSpeed * -fallDirection * Time.deltaTime, Space.World);
                 // 检测是否到达初始位置
                 if ((ropeCheckPoint.position - ropeConnectPoint.position).magnitude < defaultDis)
                 {
