@@ -58,7 +58,7 @@ public class GameTests
     {
         Program.Load(0);
         Do("click newgame");
-        Assert.EndsWith("scene 1", output.ToString().Split("panels")[0].Trim());
+        Assert.EndsWith("scene 1", output.ToString().Trim());
         Assert.NotNull(Panels);
     }
 
@@ -202,13 +202,15 @@ public class GameTests
     [Fact]
     public void TheCountdownShowsWholeSecondsAndEndsTheLevelOnce()
     {
-        CurrentCoinNumber.currentCoin = 0;
         Program.Find<TimeNumber>().allTime = 3;
         Do("click start");
         Assert.Equal("3", Label("Time"));
+        CurrentCoinNumber.currentCoin = 650;
+        Do("wait 3");
+        Assert.Equal(("2", "3"), (Label("Level"), Label("Time")));
         Do("wait 1");
         Assert.Equal("2", Label("Time"));
-        Do("wait 5");
+        Do("wait 2");
         Assert.Single(Regex.Matches(output.ToString(), "sound: NotReachGoal"));
     }
 
