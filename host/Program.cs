@@ -52,9 +52,10 @@ public static class Program
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         float[] numbers = new float[words.Length];
+        bool numeric = true;
         for (int i = 1; i < words.Length; i++)
         {
-            float.TryParse(words[i], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[i]);
+            numeric &= float.TryParse(words[i], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[i]);
         }
         switch (string.Join(" ", words.Take(1).Append(words.Length.ToString())))
         {
@@ -64,24 +65,24 @@ public static class Program
             case "key 2" when words[1] == "space":
                 Input.keyDown = KeyCode.Space;
                 break;
-            case "drag 3":
+            case "drag 3" when numeric:
                 Input.mouseButtonDown = 1;
                 Input.axes["Mouse X"] = numbers[1];
                 Input.axes["Mouse Y"] = numbers[2];
                 PlayerLoop.RunFrame();
                 Input.mouseButtonUp = 1;
                 break;
-            case "scroll 2":
+            case "scroll 2" when numeric:
                 Input.axes["Mouse ScrollWheel"] = numbers[1];
                 break;
-            case "slider 2":
+            case "slider 2" when numeric:
                 Slider slider = Find<Slider>();
                 if (slider != null && slider.interactable)
                 {
                     slider.value = numbers[1];
                 }
                 break;
-            case "wait 2":
+            case "wait 2" when numeric:
                 for (int i = Mathf.RoundToInt(numbers[1] / Time.deltaTime); i > 1 && !PlayerLoop.quit; i--)
                 {
                     PlayerLoop.RunFrame();

@@ -26,7 +26,7 @@ namespace UnityEngine
         /// <summary>
         /// Seconds of game time.
         /// </summary>
-        public static double time
+        internal static double time
         {
             get { return frame * (double)Time.deltaTime; }
         }

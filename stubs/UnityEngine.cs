@@ -42,7 +42,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public string tag = "Untagged";
-        public readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new List<Component>();
         private bool active = true;
 
         /// <summary>
