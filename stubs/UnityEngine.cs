@@ -242,9 +242,10 @@ namespace UnityEngine
         {
             get
             {
-                Vector3 x = Turn(rotation, Vector3.right);
-                Vector3 y = Turn(rotation, new Vector3(0, 1, 0));
-                Vector3 z = Turn(rotation, new Vector3(0, 0, 1));
+                Num.Quaternion world = rotation;
+                Vector3 x = Turn(world, Vector3.right);
+                Vector3 y = Turn(world, new Vector3(0, 1, 0));
+                Vector3 z = Turn(world, new Vector3(0, 0, 1));
                 return new Vector3(Degrees(Math.Asin(Math.Clamp(-z.y, -1, 1))), Degrees(Math.Atan2(z.x, z.z)), Degrees(Math.Atan2(x.y, y.y)));
             }
             set { rotation = Quaternion.Euler(value.x, value.y, value.z).q; }
