@@ -31,7 +31,8 @@ public class CameraCtrl : MonoBehaviour
         {
             yaw -= speedH * Input.GetAxis("Mouse X");
             pitch += speedV * Input.GetAxis("Mouse Y");
-            // Pitch is not clamped, so dragging far enough can tip the view past vertical.
+            // Pitch stops at straight down and straight up, so the view never tips over.
+            pitch = Mathf.Clamp(pitch, -90f, 90f);
             transform.eulerAngles = new Vector3(pitch, yaw, 0f);
         }
     }

@@ -30,6 +30,12 @@ public class HookCheck : MonoBehaviour
     /// <param name="other"></param>
     private void OnTriggerEnter(Collider other)
     {
+        // The hook holds one item at a time; what it touches on the way back stays in the field.
+        if (tempGB != null)
+        {
+            return;
+        }
+
         // Each tag branch parents the item to this object so it rides back with the hook and is
         // destroyed in DeleteTempGB.
         if (other.CompareTag("Diamond"))
@@ -89,8 +95,6 @@ public class HookCheck : MonoBehaviour
             other.transform.parent = transform;
             other.transform.localPosition = Vector3.zero;
             Hook.isFalling = false;
-            // If several items enter before the return, itemValue holds only the last, yet all
-            // children are destroyed.
             itemValue = other.gameObject.GetComponent<Pig>().value;
         }
     }
@@ -107,6 +111,7 @@ public class HookCheck : MonoBehaviour
         // nothing.
         CurrentCoinNumber.currentCoin += itemValue;
         itemValue = 0;
+        tempGB = null;
         // Destroy is deferred to the end of the frame, so removing children inside this loop does
         // not disturb it.
         foreach(Transform child in transform)

@@ -131,6 +131,9 @@ public class PanelManager : MonoBehaviour
         // Meeting the target exactly counts as a pass.
         if (CurrentCoinNumber.currentCoin < TargetCoinNumber.targetCoin) { // 没有达到目标
             SoundManager.PlaySound("NotReachGoal");
+            // The countdown stops here and StartGame starts it again, so a level quit early does not
+            // end once more over the menu.
+            timeNumber.GetComponent<TimeNumber>().StopAllCoroutines();
             CurrentCoinNumber.currentCoin = 0;
             TargetCoinNumber.targetCoin = 650;
             NextLevelGoalText.nextLevelGoal = 650;

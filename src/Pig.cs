@@ -31,8 +31,9 @@ public class Pig : MonoBehaviour
     /// </summary>
     /// <param name="other"></param>
     private void OnTriggerEnter(Collider other) {
-        // Only the hook's trigger stops the pig; other triggers are ignored.
-        if (other.CompareTag("HookCheck")) {
+        // Only the hook's trigger stops the pig, and only when the hook takes it; a hook that already
+        // holds an item passes by.
+        if (other.CompareTag("HookCheck") && (other.transform.childCount == 0 || transform.parent == other.transform)) {
             isOnHook = true;
         }
     }

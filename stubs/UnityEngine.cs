@@ -209,6 +209,11 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
+        public int childCount
+        {
+            get { return children.Count; }
+        }
+
         /// <summary>
         /// Moves the transform under another parent, keeping its world position and rotation.
         /// </summary>

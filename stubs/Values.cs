@@ -121,6 +121,14 @@ namespace UnityEngine
         {
             return (int)System.Math.Round(f);
         }
+
+        /// <summary>
+        /// The value kept between min and max.
+        /// </summary>
+        public static float Clamp(float value, float min, float max)
+        {
+            return System.Math.Clamp(value, min, max);
+        }
     }
 
     /// <summary>

@@ -163,9 +163,14 @@ public class GameTests
         Assert.Same(hook.hookCheck.transform, gold.transform.parent);
         Assert.False(Hook.isFalling);
         Assert.Equal(8, hook.hookFallBackSpeed);
+        Vector3 spot = hook.hookCheck.transform.position;
+        GameObject stone = Object.Instantiate(Panels.stones[0], spot, Quaternion.identity);
+        Pig pig = Object.Instantiate(Panels.pigPrefabs[0], spot, Quaternion.identity).GetComponent<Pig>();
         Do("wait 3");
         Assert.Equal("$500", Label("Money"));
         Assert.DoesNotContain(gold, PlayerLoop.objects);
+        Assert.Contains(stone, PlayerLoop.objects);
+        Near(spot + Vector3.right * pig.speed * 3, pig.transform.position);
         Assert.Equal(15, hook.hookFallBackSpeed);
     }
 
@@ -247,6 +252,9 @@ public class GameTests
         Assert.False(Panels.notReachGoalPanel.activeInHierarchy);
         Do("click help");
         Assert.NotNull(Program.Find<Button>("xiaci"));
+        Do("click sanlian", "wait 60");
+        Assert.True(CurrentCoinNumber.isGetSanlian);
+        Assert.False(Panels.notReachGoalPanel.activeInHierarchy);
     }
 
     [Fact]
@@ -306,6 +314,8 @@ public class GameTests
         Near(new Vector3(80, 350, 0), camera.eulerAngles);
         Do("click resetcam");
         Near(new Vector3(86, 0, 0), camera.eulerAngles);
+        Do("drag 0 10", "drag 0 -1");
+        Near(new Vector3(89, 0, 0), camera.eulerAngles);
     }
 
     [Fact]
