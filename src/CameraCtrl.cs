@@ -12,12 +12,12 @@ public class CameraCtrl : MonoBehaviour
     private float yaw;
     private float pitch;
 
-    private bool flag;
+    private bool isTurning;
 
     // Start is called before the first frame update
     void Start()
     {
-        flag = false;
+        isTurning = false;
         yaw = 0.0f;
         pitch = 86.0f;
     }
@@ -25,9 +25,9 @@ public class CameraCtrl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        CheckLeftMouseDown();
-        CheckLeftMouseUp();
-        if (flag)
+        CheckRightMouseDown();
+        CheckRightMouseUp();
+        if (isTurning)
         {
             yaw -= speedH * Input.GetAxis("Mouse X");
             pitch += speedV * Input.GetAxis("Mouse Y");
@@ -42,7 +42,7 @@ public class CameraCtrl : MonoBehaviour
     {
         // Must match the pitch set in Start (86) so the next drag starts from the same view.
         transform.eulerAngles = new Vector3(86, 0, 0);
-        flag = false;
+        isTurning = false;
         yaw = 0.0f;
         pitch = 86.0f;
     }
@@ -50,23 +50,22 @@ public class CameraCtrl : MonoBehaviour
     /// <summary>
     /// 检测鼠标按下
     /// </summary>
-    void CheckLeftMouseDown()
+    void CheckRightMouseDown()
     {
-        // Button 1 is the right mouse button, despite the method name.
         if (Input.GetMouseButtonDown(1))
         {
-            flag = true;
+            isTurning = true;
         }
     }
 
     /// <summary>
     /// 检测鼠标弹起
     /// </summary>
-    void CheckLeftMouseUp()
+    void CheckRightMouseUp()
     {
         if (Input.GetMouseButtonUp(1))
         {
-            flag = false;
+            isTurning = false;
         }
     }
 }
