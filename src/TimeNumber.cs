@@ -37,13 +37,13 @@ public class TimeNumber : MonoBehaviour
         // Stops any earlier countdown so two cannot run and end the level twice.
         StopAllCoroutines();
         totalTime = allTime;
-        StartCoroutine(Time());
+        StartCoroutine(CountDown());
     }
 
     /// <summary>
     /// Ticks once a second; the label shows the value before each tick, so 0 itself is never shown.
     /// </summary>
-    IEnumerator Time()
+    IEnumerator CountDown()
     {
         while (totalTime > 0)
         {
